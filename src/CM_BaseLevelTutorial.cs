@@ -396,12 +396,11 @@ public class CM_BaseLevelTutorial
 					m_rPointUpTexture.Play();
 					
 					
-					// Integer arithmetic: 3 * 16 / 30 truncates to 1, so one pass lasts 1 s rather
-					// than 1.6 s.
-					float fAnimationDuration = m_iPointUpSingleLoopIterations * m_fPointUp_TotalFrames / m_fPointUp_FrameRate;
+					// One pass plays the strip three times: 3 * 16 / 30 = 1.6 s.
+					float fAnimationDuration = m_iPointUpSingleLoopIterations * m_fPointUp_TotalFrames / (float)m_fPointUp_FrameRate;
 					
 					m_fPointUp_EndSingleLoopTimeStamp = Time.time + fAnimationDuration;
-					// Total hint time: 2 * (1 + 1.0) = 4 s after run starts, after which nothing
+					// Total hint time: 2 * (1.6 + 1.0) = 5.2 s after run starts, after which nothing
 					// is drawn.
 					m_fPointUp_ShutdownTimeStamp = Time.time + m_iPointUpIterations * (fAnimationDuration + m_fPointUp_TimeBeforeReplay);
 					m_fPointUp_RestartAnimTimeStamp = 0.00f;
@@ -431,8 +430,8 @@ public class CM_BaseLevelTutorial
 					else
 					{
 						m_fPointUp_RestartAnimTimeStamp = 0.00f;
-						// Same truncated 1 s pass length as on start.
-						m_fPointUp_EndSingleLoopTimeStamp = Time.time + (m_iPointUpSingleLoopIterations * m_fPointUp_TotalFrames / m_fPointUp_FrameRate);
+						// Same 1.6 s pass length as on start.
+						m_fPointUp_EndSingleLoopTimeStamp = Time.time + (m_iPointUpSingleLoopIterations * m_fPointUp_TotalFrames / (float)m_fPointUp_FrameRate);
 					}
 				}
 			}

@@ -15,8 +15,7 @@ public class CM_FacebookWrapper
     /// <returns><c>true</c>, if session is valid, <c>false</c> otherwise.</returns>
     public static bool IsSessionValid()
     {
-        // Always true, so callers treat a session as open whatever the login state.
-        return (true);
+        return (FacebookAndroid.isSessionValid());
     }
 
     /// <summary>
@@ -24,6 +23,7 @@ public class CM_FacebookWrapper
     /// </summary>
     public static void Init()
     {
+        FacebookAndroid.init();
     }
 
     /// <summary>
@@ -31,6 +31,7 @@ public class CM_FacebookWrapper
     /// </summary>
     public static void LoginWithReadPermissions()
     {
+        FacebookAndroid.loginWithReadPermissions(new string[] { "public_profile" });
     }
 
     /// <summary>
@@ -38,15 +39,15 @@ public class CM_FacebookWrapper
     /// </summary>
     public static void Logout()
     {
+        FacebookAndroid.logout();
     }
 
     /// <summary>
-    /// No session data is read, so permission checks against this list always find nothing.
+    /// Gets the permissions granted to the current session.
     /// </summary>
     public static List<object> GetSessionPermissions()
     {
-        // A fresh empty list each call; callers may change it without affecting later results.
-        return (new List<object>());
+        return (FacebookAndroid.getSessionPermissions());
     }
 
     /// <summary>
@@ -54,6 +55,7 @@ public class CM_FacebookWrapper
     /// </summary>
     public static void AskForWritePermissions()
     {
+        FacebookAndroid.reauthorizeWithPublishPermissions(new string[] { "publish_actions" });
     }
 
     #region EventHandles
@@ -64,6 +66,7 @@ public class CM_FacebookWrapper
     /// <param name="evtSessionOpenedEvent">Execute when connection completed.</param>
     public static void AddSessionOpenedEvent(System.Action evtSessionOpenedEvent)
     {
+        FacebookManager.sessionOpenedEvent += evtSessionOpenedEvent;
     }
 
     /// <summary>
@@ -72,6 +75,7 @@ public class CM_FacebookWrapper
     /// <param name="evtLoginFailedEvent">Execute when connection failed.</param>
     public static void AddLoginFailedEvent(System.Action<P31Error> evtLoginFailedEvent)
     {
+        FacebookManager.loginFailedEvent += evtLoginFailedEvent;
     }
 
     /// <summary>
@@ -80,6 +84,7 @@ public class CM_FacebookWrapper
     /// <param name="evtDialogCompletedWithUrlEvent">Execute when message sent.</param>
     public static void AddDialogCompletedEvent(System.Action<String> evtDialogCompletedWithUrlEvent)
     {
+        FacebookManager.dialogCompletedWithUrlEvent += evtDialogCompletedWithUrlEvent;
     }
 
     /// <summary>
@@ -88,6 +93,7 @@ public class CM_FacebookWrapper
     /// <param name="evtDialogFailedEvent">Execute when message send failed.</param>
     public static void AddDialogFailedEvent(System.Action<P31Error> evtDialogFailedEvent)
     {
+        FacebookManager.dialogFailedEvent += evtDialogFailedEvent;
     }
 
     /// <summary>
@@ -96,6 +102,7 @@ public class CM_FacebookWrapper
     /// <param name="evtGraphRequestCompletedEvent">Execute when graph request completed.</param>
     public static void AddGraphRequestCompletedEvent(System.Action<Object> evtGraphRequestCompletedEvent)
     {
+        FacebookManager.graphRequestCompletedEvent += evtGraphRequestCompletedEvent;
     }
 
     /// <summary>
@@ -104,6 +111,7 @@ public class CM_FacebookWrapper
     /// <param name="evtGraphRequestFailedEvent">Execute when graph requets couldnt be processed.</param>
     public static void AddFacebookCustomRequestFailed(System.Action<P31Error> evtGraphRequestFailedEvent)
     {
+        FacebookManager.graphRequestFailedEvent += evtGraphRequestFailedEvent;
     }
 
     /// <summary>
@@ -112,6 +120,7 @@ public class CM_FacebookWrapper
     /// <param name="evtFacebookComposerCompletedEvent">Execute when facebook composer is completed.</param>
     public static void AddFacebookComposerCompletedEvent(System.Action<bool> evtFacebookComposerCompletedEvent)
     {
+        FacebookManager.facebookComposerCompletedEvent += evtFacebookComposerCompletedEvent;
     }
 
     /// <summary>
@@ -120,6 +129,7 @@ public class CM_FacebookWrapper
     /// <param name="evtReauthorizationFailedEvent">Execute when reauthorization failed.</param>
     public static void AddReauthorizationFailedEvent(System.Action<P31Error> evtReauthorizationFailedEvent)
     {
+        FacebookManager.reauthorizationFailedEvent += evtReauthorizationFailedEvent;
     }
 
     /// <summary>
@@ -128,6 +138,7 @@ public class CM_FacebookWrapper
     /// <param name="evtReauthorizationSucceededEvent">Execute when reauthorization succeeded.</param>
     public static void AddReauthorizationSucceededEvent(System.Action evtReauthorizationSucceededEvent)
     {
+        FacebookManager.reauthorizationSucceededEvent += evtReauthorizationSucceededEvent;
     }
 
     /// <summary>
@@ -136,6 +147,7 @@ public class CM_FacebookWrapper
     /// <param name="evtSessionOpenedEvent">Execute when connection completed.</param>
     public static void RemoveSessionOpenedEvent(System.Action evtSessionOpenedEvent)
     {
+        FacebookManager.sessionOpenedEvent -= evtSessionOpenedEvent;
     }
 
     /// <summary>
@@ -144,6 +156,7 @@ public class CM_FacebookWrapper
     /// <param name="evtLoginFailedEvent">Execute when connection failed.</param>
     public static void RemoveLoginFailedEvent(System.Action<P31Error> evtLoginFailedEvent)
     {
+        FacebookManager.loginFailedEvent -= evtLoginFailedEvent;
     }
 
     /// <summary>
@@ -152,6 +165,7 @@ public class CM_FacebookWrapper
     /// <param name="evtDialogCompletedWithUrlEvent">Execute when message sent.</param>
     public static void RemoveDialogCompletedEvent(System.Action<String> evtDialogCompletedWithUrlEvent)
     {
+        FacebookManager.dialogCompletedWithUrlEvent -= evtDialogCompletedWithUrlEvent;
     }
 
     /// <summary>
@@ -160,6 +174,7 @@ public class CM_FacebookWrapper
     /// <param name="evtDialogFailedEvent">Execute when message send failed.</param>
     public static void RemoveDialogFailedEvent(System.Action<P31Error> evtDialogFailedEvent)
     {
+        FacebookManager.dialogFailedEvent -= evtDialogFailedEvent;
     }
 
     /// <summary>
@@ -168,6 +183,7 @@ public class CM_FacebookWrapper
     /// <param name="evtGraphRequestCompletedEvent">Execute when graph request completed.</param>
     public static void RemoveGraphRequestCompletedEvent(System.Action<Object> evtGraphRequestCompletedEvent)
     {
+        FacebookManager.graphRequestCompletedEvent -= evtGraphRequestCompletedEvent;
     }
 
     /// <summary>
@@ -176,6 +192,7 @@ public class CM_FacebookWrapper
     /// <param name="evtGraphRequestFailedEvent">Execute when graph requets couldnt be processed.</param>
     public static void RemoveFacebookCustomRequestFailed(System.Action<P31Error> evtGraphRequestFailedEvent)
     {
+        FacebookManager.graphRequestFailedEvent -= evtGraphRequestFailedEvent;
     }
 
     /// <summary>
@@ -184,6 +201,7 @@ public class CM_FacebookWrapper
     /// <param name="evtFacebookComposerCompletedEvent">Execute when facebook composer is completed.</param>
     public static void RemoveFacebookComposerCompletedEvent(System.Action<bool> evtFacebookComposerCompletedEvent)
     {
+        FacebookManager.facebookComposerCompletedEvent -= evtFacebookComposerCompletedEvent;
     }
 
     /// <summary>
@@ -192,6 +210,7 @@ public class CM_FacebookWrapper
     /// <param name="evtReauthorizationFailedEvent">Execute when reauthorization failed.</param>
     public static void RemoveReauthorizationFailedEvent(System.Action<P31Error> evtReauthorizationFailedEvent)
     {
+        FacebookManager.reauthorizationFailedEvent -= evtReauthorizationFailedEvent;
     }
 
     /// <summary>
@@ -200,6 +219,7 @@ public class CM_FacebookWrapper
     /// <param name="evtReauthorizationSucceededEvent">Execute when reauthorization succeeded.</param>
     public static void RemoveReauthorizationSucceededEvent(System.Action evtReauthorizationSucceededEvent)
     {
+        FacebookManager.reauthorizationSucceededEvent -= evtReauthorizationSucceededEvent;
     }
 
     #endregion EventHandles

@@ -24,7 +24,6 @@ public class CM_KamcordPlugin : CM_BasePlugin
     /// </summary>
     public void StartRecording()
     {
-        // Forwarded as is; the wrapper body is empty, so no recording takes place.
         CM_KamcordWrapper.StartRecording();
     }
 
@@ -42,7 +41,6 @@ public class CM_KamcordPlugin : CM_BasePlugin
     /// <returns><c>true</c> if this instance is recording; otherwise, <c>false</c>.</returns>
     public bool IsRecording()
     {
-        // Always false, since the wrapper returns a constant.
         return (CM_KamcordWrapper.IsRecording());
     }
 

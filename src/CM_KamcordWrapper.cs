@@ -10,6 +10,7 @@ public class CM_KamcordWrapper
     /// </summary>
     public static void SetFacebookAppID()
     {
+        Kamcord.SetFacebookAppID(CM_GameConfig.FacebookAppId);
     }
 
     /// <summary>
@@ -18,12 +19,14 @@ public class CM_KamcordWrapper
     /// <param name="eCategory">Kamcord Youtube category.</param>
     public static void SetYouTubeVideoCategory(Kamcord.YouTubeVideoCategory eCategory)
     {
+        Kamcord.SetYouTubeVideoCategory(eCategory);
     }
     /// <summary>
     /// Starts the video recording.
     /// </summary>
     public static void StartRecording()
     {
+        Kamcord.StartRecording();
     }
 
     /// <summary>
@@ -31,6 +34,7 @@ public class CM_KamcordWrapper
     /// </summary>
     public static void StopRecording()
     {
+        Kamcord.StopRecording();
     }
 
     /// <summary>
@@ -39,8 +43,7 @@ public class CM_KamcordWrapper
     /// <returns><c>true</c> if this instance is recording; otherwise, <c>false</c>.</returns>
     public static bool IsRecording()
     {
-        // Stays false and is returned unchanged, so callers never see an active recording.
-        bool bIsRecording = false;
+        bool bIsRecording = Kamcord.IsRecording();
         return (bIsRecording);
     }
 
@@ -51,6 +54,7 @@ public class CM_KamcordWrapper
     /// <param name="iScore">Levels score.</param>
     public static void SetLevelAndScore(string strLevel, int iScore)
     {
+        Kamcord.SetLevelAndScore(strLevel, iScore);
     }
 
     /// <summary>
@@ -59,6 +63,7 @@ public class CM_KamcordWrapper
     /// <param name="strDefaultTitle">Default title.</param>
     public static void SetDefaultTitle(string strDefaultTitle)
     {
+        Kamcord.SetDefaultTitle(strDefaultTitle);
     }
 
     /// <summary>
@@ -68,6 +73,7 @@ public class CM_KamcordWrapper
     /// <param name="strDefaultMailbody">Default mail body.</param>
     public static void SetDefaultEmailSubjectAndBody(string strDefaultMailSubject, string strDefaultMailbody)
     {
+        Kamcord.SetDefaultEmailSubjectAndBody(strDefaultMailSubject, strDefaultMailbody);
     }
 
     /// <summary>
@@ -76,6 +82,7 @@ public class CM_KamcordWrapper
     /// <param name="strTwitterDescription">Default twitter description.</param>
     public static void SetTwitterDescription(string strTwitterDescription)
     {
+        Kamcord.SetDefaultTwitterDescription(strTwitterDescription);
     }
 
     /// <summary>
@@ -85,6 +92,7 @@ public class CM_KamcordWrapper
     /// <param name="strYoutubeTags">Youtube tags.</param>
     public static void SetYouTubeSettings(string strYoutubeDescription, string strYoutubeTags)
     {
+        Kamcord.SetYouTubeSettings(strYoutubeDescription, strYoutubeTags);
     }
 
     /// <summary>
@@ -96,6 +104,7 @@ public class CM_KamcordWrapper
     /// <param name="strFacebookDescription">Facebook description.</param>
     public static void SetFacebookSettings(string strFacebookTitle, string strFacebookCaption, string strFacebookDescription)
     {
+        Kamcord.SetFacebookSettings(strFacebookTitle, strFacebookCaption, strFacebookDescription);
     }
 
     /// <summary>
@@ -103,5 +112,6 @@ public class CM_KamcordWrapper
     /// </summary>
     public static void ShowView()
     {
+        Kamcord.ShowView();
     }
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Kamcord {
+public partial class Kamcord {
 	/// <summary>
 	/// Only these two orientations are defined; code that switches on this enum covers just these
 	/// values.
