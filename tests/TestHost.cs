@@ -34,7 +34,6 @@ public abstract class TestHost
             }
         }
         FlurryAndroid.m_slEntries.Clear();
-        FlurryAndroid.m_slOpenTimedEvents.Clear();
         FlurryAndroid.m_sstrSessionKey = null;
         GUI.m_slDraws.Clear();
         FacebookAndroid.logout();

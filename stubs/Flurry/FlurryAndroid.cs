@@ -1,6 +1,5 @@
 // Stand-in for the Flurry analytics SDK for Android (FlurryAndroid): there is no Flurry service
-// here, so the calls are kept in order, with the open session and the open timed events, for the
-// host to read.
+// here, so the calls are kept in order, with the open session, for the host to read.
 using System.Collections.Generic;
 
 public class FlurryAndroid
@@ -24,7 +23,6 @@ public class FlurryAndroid
     }
 
     public static readonly List<Entry> m_slEntries = new List<Entry>();
-    public static readonly List<string> m_slOpenTimedEvents = new List<string>();
     /// <summary>
     /// The API key of the open session; null while none is open.
     /// </summary>
@@ -49,14 +47,11 @@ public class FlurryAndroid
 
     public static void logEvent(string strEventName, Dictionary<string, string> dictParameters, bool bTimed)
     {
-        if (bTimed)
-            m_slOpenTimedEvents.Add(strEventName);
         Add(bTimed ? "timedEvent" : "event", strEventName, new Dictionary<string, string>(dictParameters));
     }
 
     public static void endTimedEvent(string strEventName)
     {
-        m_slOpenTimedEvents.Remove(strEventName);
         Add("endTimedEvent", strEventName, null);
     }
 
