@@ -48,6 +48,12 @@ public class CM_Level : MonoBehaviour
         m_rTutorial = new CM_BaseLevelTutorial(this);
     }
 
+    public void OnDestroy()
+    {
+        // Unregisters the tutorial's handler so a destroyed level is no longer sent messages.
+        m_rTutorial.MessageHandler.RemoveFromDispatcher();
+    }
+
     public void FixedUpdate()
     {
         m_rTutorial.FixedUpdate();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -128,6 +129,16 @@ public class TutorialTests : TestHost
         rLevel.CurrentState = CM_Level.State.STATE_RUN;
         Run(1.00f, rLevel);
         Assert.Equal("", Spans(m_strUndo));
+    }
+
+    [Fact]
+    public void DestroyedLevelNoLongerCollectsMessages()
+    {
+        IList<CM_MessageHandler> lHandlers = (IList<CM_MessageHandler>)typeof(CM_MessageDispatcher).GetField("m_lHandlers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(CM_MessageDispatcher.Instance());
+        CM_Level rLevel = CreateLevel();
+        Assert.Single(lHandlers);
+        rLevel.OnDestroy();
+        Assert.Empty(lHandlers);
     }
 
     [Fact]
