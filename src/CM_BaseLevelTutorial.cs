@@ -31,8 +31,8 @@ public class CM_BaseLevelTutorial
 	//*	POINT UP TUTORIAL
 	private		readonly int					m_iPointUpIterations			= 2;
 	private		readonly int					m_iPointUpSingleLoopIterations	= 3;
-	private		readonly int					m_fPointUp_TotalFrames			= 16;
-	private		readonly int					m_fPointUp_FrameRate			= 30;
+	private		readonly int					m_iPointUp_TotalFrames			= 16;
+	private		readonly int					m_iPointUp_FrameRate			= 30;
 	private		readonly float					m_fPointUp_TimeBeforeReplay		= 1.00f;
 	
 	private		Vector2							m_v2PointUpTexturePos			= Vector2.zero;
@@ -50,8 +50,8 @@ public class CM_BaseLevelTutorial
 	private		CM_FloatInterpolator			m_rBlinkInterpolator				;
 	private		CM_GUITexture					m_rZoomInTexture					;
 	
-	private		readonly int					m_fZoomIn_TotalFrames				= 26;
-	private		readonly int					m_fZoomIn_FrameRate					= 20;
+	private		readonly int					m_iZoomIn_TotalFrames				= 26;
+	private		readonly int					m_iZoomIn_FrameRate					= 20;
 	
 	private		Vector2							m_vZoomInTexturePos 				= Vector2.zero;
 	
@@ -89,8 +89,8 @@ public class CM_BaseLevelTutorial
 		m_v2PointUpTexturePos = CM_GUILayouts.GetScaledComponentPosition(CM_GUILayouts.GUIComponentNames.NAME_HUD_SNAPSHOT);
 		m_v2PointUpTexturePos += CM_GUILayouts.GetScaledComponentPosition(CM_GUILayouts.GUIComponentNames.NAME_HINT_ANIM_POINTUP_OFFSET);
 	
-		m_rPointUpTexture 	= new CM_GUITexture(CM_Utils.m_sdictTextureNames[CM_Utils.TextureId.TEXTUREID_HINT_POINTUP], m_fPointUp_TotalFrames, m_fPointUp_FrameRate, true);
-		m_rZoomInTexture 		= new CM_GUITexture(CM_Utils.m_sdictTextureNames[CM_Utils.TextureId.TEXTUREID_HINT_ZOOMIN], m_fZoomIn_TotalFrames, m_fZoomIn_FrameRate, true);		
+		m_rPointUpTexture 	= new CM_GUITexture(CM_Utils.m_sdictTextureNames[CM_Utils.TextureId.TEXTUREID_HINT_POINTUP], m_iPointUp_TotalFrames, m_iPointUp_FrameRate, true);
+		m_rZoomInTexture 		= new CM_GUITexture(CM_Utils.m_sdictTextureNames[CM_Utils.TextureId.TEXTUREID_HINT_ZOOMIN], m_iZoomIn_TotalFrames, m_iZoomIn_FrameRate, true);		
 		m_vZoomInTexturePos	= CM_GUILayouts.GetScaledComponentPosition(CM_GUILayouts.GUIComponentNames.NAME_SCREENCENTER);
 
 		m_rBlinkInterpolator = new CM_FloatInterpolator(CM_IntMethod.InterpolatorType.IT_BLINK_AND_PAUSE);
@@ -397,7 +397,7 @@ public class CM_BaseLevelTutorial
 					
 					
 					// One pass plays the strip three times: 3 * 16 / 30 = 1.6 s.
-					float fAnimationDuration = m_iPointUpSingleLoopIterations * m_fPointUp_TotalFrames / (float)m_fPointUp_FrameRate;
+					float fAnimationDuration = m_iPointUpSingleLoopIterations * m_iPointUp_TotalFrames / (float)m_iPointUp_FrameRate;
 					
 					m_fPointUp_EndSingleLoopTimeStamp = Time.time + fAnimationDuration;
 					// Total hint time: 2 * (1.6 + 1.0) = 5.2 s after run starts, after which nothing
@@ -431,7 +431,7 @@ public class CM_BaseLevelTutorial
 					{
 						m_fPointUp_RestartAnimTimeStamp = 0.00f;
 						// Same 1.6 s pass length as on start.
-						m_fPointUp_EndSingleLoopTimeStamp = Time.time + (m_iPointUpSingleLoopIterations * m_fPointUp_TotalFrames / (float)m_fPointUp_FrameRate);
+						m_fPointUp_EndSingleLoopTimeStamp = Time.time + (m_iPointUpSingleLoopIterations * m_iPointUp_TotalFrames / (float)m_iPointUp_FrameRate);
 					}
 				}
 			}
