@@ -33,13 +33,9 @@ public class CM_GameCirclePlugin : CM_BasePlugin
         CM_GameCircleWrapper.UpdateAchievementProgress(strAchievementName, fProgress);
     }
 
-    /// <summary>
-    /// The score parameter is a long despite its float-style prefix; it is passed through
-    /// unchanged.
-    /// </summary>
-    public void SubmitScore(string strLeaderboardName, long fScore)
+    public void SubmitScore(string strLeaderboardName, long lScore)
     {
-        CM_GameCircleWrapper.SubmitScore(strLeaderboardName, fScore);
+        CM_GameCircleWrapper.SubmitScore(strLeaderboardName, lScore);
     }
 
     public void ShowAchievementsOverlay()

@@ -23,9 +23,9 @@ public class CM_GameCircleWrapper
     /// The leaderboard name must match an identifier set up on the service for the score to be
     /// accepted.
     /// </summary>
-    public static void SubmitScore(string strLeaderboardName, long fScore)
+    public static void SubmitScore(string strLeaderboardName, long lScore)
     {
-        AGSLeaderboardsClient.SubmitScore(strLeaderboardName, fScore);
+        AGSLeaderboardsClient.SubmitScore(strLeaderboardName, lScore);
     }
 
     public static void ShowAchievementsOverlay()
