@@ -23,11 +23,9 @@ public class CM_ChartBoostWrapper
     /// <returns><c>true</c> if interstitials are cached; otherwise, <c>false</c>.</returns>
     public static bool HasCachedInterstitial()
     {
-        bool bCachedInterstitial = false;
         // The value comes straight from the plugin on each call and is never cached here, so
         // callers may poll it as often as they need.
-        bCachedInterstitial = ChartboostAndroid.hasCachedInterstitial();
-        return (bCachedInterstitial);
+        return (ChartboostAndroid.hasCachedInterstitial());
     }
 
     /// <summary>

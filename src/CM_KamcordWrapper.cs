@@ -43,8 +43,7 @@ public class CM_KamcordWrapper
     /// <returns><c>true</c> if this instance is recording; otherwise, <c>false</c>.</returns>
     public static bool IsRecording()
     {
-        bool bIsRecording = Kamcord.IsRecording();
-        return (bIsRecording);
+        return (Kamcord.IsRecording());
     }
 
     /// <summary>
